@@ -1,0 +1,49 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Shows the average frames per second over each updateInterval in the attached GUIText.
+/// </summary>
+[Serializable]
+public class Framerate : MonoBehaviour
+{
+    public float updateInterval = 0.5f;
+
+    private float accum;
+
+    private int frames;
+
+    private float timeleft;
+
+    public virtual void Start ()
+    {
+        if (!(bool) ((Component) this).guiText)
+        {
+            MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
+            ((Behaviour) this).enabled = false;
+            return;
+        }
+        timeleft = updateInterval;
+    }
+
+    public virtual void Update ()
+    {
+        timeleft -= Time.deltaTime;
+        // timeScale / deltaTime gives real frames per second even when game time is scaled.
+        accum += (float) (Time.timeScale / Time.deltaTime);
+        ++frames;
+        if (timeleft <= (float) 0)
+        {
+            ((Component) this).guiText.text = string.Empty + (accum / frames).ToString("f2");
+            timeleft = updateInterval;
+            accum = (float) 0;
+            frames = 0;
+        }
+    }
+
+    public void Main ()
+    {
+    }
+}
