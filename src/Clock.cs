@@ -94,6 +94,9 @@ public class Clock : MonoBehaviour
 	public virtual void getTime()
 	{
 		date = System.DateTime.Now;
+		hours = ((System.DateTime)date).Hour;
+		minutes = ((System.DateTime)date).Minute;
+		seconds = ((System.DateTime)date).Second;
 		// Maps 24-hour values to 1..12 so midnight and noon both strike twelve.
 		if (hours > 12)
 		{
