@@ -123,8 +123,8 @@ namespace UnityEngine
 
 		static float Degrees(double radians)
 		{
-			double d = radians * 180 / Math.PI % 360;
-			return (float)(d < 0 ? d + 360 : d);
+			float d = (float)((radians * 180 / Math.PI + 360) % 360);
+			return d < 360 ? d : 0;
 		}
 
 		/// <summary>The rotation whose forward is the given direction, with y up.</summary>
