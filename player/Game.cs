@@ -126,7 +126,7 @@ public class Game
 		Renderer line = credits ? credits.renderers.FirstOrDefault(r => r.enabled) : null;
 		if (line) o.AppendLine("3D credit: \"" + line.name + "\" alpha " + F(line.material.color.a));
 		foreach (Renderer r in Shown("Close-up overlay", "Close-up overlay 2"))
-			o.AppendLine("close-up overlay: " + r.material.mainTexture + " alpha " + F(r.material.color.a));
+			o.AppendLine("close-up overlay: " + (r.material.mainTexture ? r.material.mainTexture.name : "none") + " alpha " + F(r.material.color.a));
 		foreach (Renderer r in Shown("Grave pictures"))
 			o.AppendLine("grave picture: " + r.material.mainTexture + " alpha " + F(r.material.GetColor("_TintColor").a));
 		LevelOfDetail graves = Find<LevelOfDetail>("Graves");

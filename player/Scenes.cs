@@ -25,7 +25,7 @@ public static class Scenes
 		return go;
 	}
 
-	static Renderer Shown(GameObject go)
+	static Renderer WithRenderer(GameObject go)
 	{
 		Renderer r = go.AddComponent<Renderer>();
 		r.material = new Material(go.name);
@@ -47,9 +47,9 @@ public static class Scenes
 		GameObject loader = Make("Loader");
 		loader.AddComponent<DontDestroy>();
 		loadLevel load = loader.AddComponent<loadLevel>();
-		load.bgR = Shown(Make("Background", loader.transform));
-		load.splashR = Shown(Make("Splash", loader.transform));
-		load.loadingR = Shown(Make("Loading", loader.transform));
+		load.bgR = WithRenderer(Make("Background", loader.transform));
+		load.splashR = WithRenderer(Make("Splash", loader.transform));
+		load.loadingR = WithRenderer(Make("Loading", loader.transform));
 	}
 
 	static void BuildLevel()
@@ -122,7 +122,7 @@ public static class Scenes
 		Credits3D lines = credits3D.AddComponent<Credits3D>();
 		lines.enabled = false;
 		string[] credited = { "(studio picture)", "Example Studio presents", "(title)", "by Jane Example & John Example", "Press ESC for credits and instructions." };
-		lines.renderers = Array.ConvertAll(credited, line => Shown(Make(line, credits3D.transform)));
+		lines.renderers = Array.ConvertAll(credited, line => WithRenderer(Make(line, credits3D.transform)));
 		lines.creditsCamera = Make("Credits camera", credits3D.transform).AddComponent<Camera>();
 		lines.creditsStart = new float[5];
 		lines.lineTimes = new float[5];
@@ -196,8 +196,8 @@ public static class Scenes
 		looks.redbreastSitTX = Tex("redbreast sitting");
 		looks.sparrowFlyTX = Tex("sparrow flying");
 		looks.sparrowSitTX = Tex("sparrow sitting");
-		Shown(Make("Bird_Flying", Make("Armature_Fly", bird.transform).transform)).material.mainTexture = Tex("bird flying");
-		Shown(Make("Bird_Sitting", Make("Armature_Sit", bird.transform).transform)).material.mainTexture = Tex("bird sitting");
+		WithRenderer(Make("Bird_Flying", Make("Armature_Fly", bird.transform).transform)).material.mainTexture = Tex("bird flying");
+		WithRenderer(Make("Bird_Sitting", Make("Armature_Sit", bird.transform).transform)).material.mainTexture = Tex("bird sitting");
 		float[,] perches = { { -2, 1, 30 }, { 2, 1.2f, 22 }, { -1.5f, 0.8f, 12 }, { 1.5f, 0.6f, 6 } };
 		for (int i = 0; i < 4; i++)
 		{
@@ -210,7 +210,7 @@ public static class Scenes
 		// light, fog, clouds and sky
 		Atmosphere atmosphere = Make("Atmosphere").AddComponent<Atmosphere>();
 		GameObject sky = Make("Sky");
-		Shown(sky);
+		WithRenderer(sky);
 		atmosphere.sky = sky;
 		atmosphere.sun = Make("Sun", null, 0, 50, 0);
 		atmosphere.sun.AddComponent<Light>();
@@ -219,7 +219,7 @@ public static class Scenes
 		atmosphere.shadowMap = new Material("shadow map");
 		atmosphere.avatar = avatar.transform;
 		GameObject floor = Make("Floor");
-		Shown(floor);
+		WithRenderer(floor);
 		atmosphere.gameObject.AddComponent<CloudMotion>().floor = floor;
 		atmosphere.gameObject.AddComponent<SkyMotion>().theSkybox = new Material("skybox");
 
@@ -236,13 +236,13 @@ public static class Scenes
 		inWorld.closeCamera = closeLens;
 		inWorld.avatar = avatar.transform;
 		overlay.AddComponent<CameraOverlay>().mainCamera = game.mainCamera;
-		Shown(overlay);
+		WithRenderer(overlay);
 		fadeTextures pictures = overlay.AddComponent<fadeTextures>();
 		pictures.overlayTextures = new[] { Tex("close-up picture 1"), Tex("close-up picture 2"), Tex("close-up picture 3") };
 		pictures.deadTexture = Tex("dead picture");
 		pictures.deathScript = death;
 		pictures.closeUpScript = inWorld;
-		pictures.yourRenderer = Shown(Make("Close-up overlay 2"));
+		pictures.yourRenderer = WithRenderer(Make("Close-up overlay 2"));
 		death.overlayTexturesScript = pictures;
 
 		// the grave pictures
@@ -260,30 +260,30 @@ public static class Scenes
 		spotting.overlayTextures = new[] { Tex("grave picture 1"), Tex("grave picture 2"), Tex("grave picture 3") };
 		spotting.spots = new Transform[6];
 		gravePictures.AddComponent<CameraOverlay>().mainCamera = game.mainCamera;
-		spotting.overlayMaterial = Shown(gravePictures).material;
+		spotting.overlayMaterial = WithRenderer(gravePictures).material;
 
 		// scenery: graves far down the path, shadows, the blob shadow at her feet
 		GameObject graves = Make("Graves", null, 0, 0, 20);
 		graves.AddComponent<MeshFilter>();
-		Shown(graves);
+		WithRenderer(graves);
 		graves.AddComponent<LevelOfDetail>().mainCamera = mainCamera.transform;
 		float[] graveZ = { 30, 24, 14, 8, 3 };
 		for (int i = 0; i < graveZ.Length; i++)
 		{
 			GameObject grave = Make("Grave " + (i + 1), graves.transform, i % 2 == 0 ? -2 : 2, 0, graveZ[i] - 20);
 			grave.AddComponent<MeshFilter>();
-			Shown(grave);
+			WithRenderer(grave);
 			if (i == 4) grave.tag = "receive shadows";
 		}
 		GameObject chapel = Make("Chapel", null, 0, 0, 0);
 		chapel.AddComponent<Shadows>();
-		Shown(Make("Chapel wall", chapel.transform, 0, 0, 0));
+		WithRenderer(Make("Chapel wall", chapel.transform, 0, 0, 0));
 		GameObject path = Make("Path", chapel.transform, 0, 0, 20);
-		Shown(path);
+		WithRenderer(path);
 		path.tag = "receive shadows";
 
 		GameObject blob = Make("Blob shadow", null, 0, -5, 0);
-		Shown(blob);
+		WithRenderer(blob);
 		blob.AddComponent<fixedRotation>();
 		GameObject feet = Make("Feet");
 		Parent keep = feet.AddComponent<Parent>();
