@@ -362,7 +362,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void InfoOverlay_OpensWithTheNagInTheTrialAndClicksThroughIt()
+	public void InfoOverlay_OpensWithTheNagInTheTrialClicksThroughAndQuits()
 	{
 		Game g = Play.New();
 		Instructions info = Play.Get<Instructions>("_System");
@@ -388,11 +388,7 @@ public class JobTests
 		g.Key(KeyCode.Escape);
 		g.Frames(0.5f);
 		Assert.True(Play.Drawn("buy"));
-	}
-
-	[Fact]
-	public void InfoOverlay_QuitEndsTheProgram()
-	{
+		// Quit ends the program itself, so it is tried on the player as a child process
 		string commands = Path.GetTempFileName();
 		File.WriteAllLines(commands, new[] { "key Menu", "wait 1", "click 384 980", "wait 1" });
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
