@@ -118,7 +118,7 @@ namespace UnityEngine
 			Time.time += dt;
 			draws.Clear();
 			clickTaken = false;
-			List<MonoBehaviour> scripts = Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour s in scripts)
 				if (!s.awoken) { s.awoken = true; Send(s, "Awake"); }
 			foreach (MonoBehaviour s in scripts)
@@ -161,6 +161,9 @@ namespace UnityEngine
 				LoadScene(name, true);
 			}
 		}
+
+		/// <summary>The scripts of the live objects, as they stand now.</summary>
+		static List<MonoBehaviour> Scripts() { return Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList(); }
 
 		static bool Active(MonoBehaviour s) { return s.enabled && s.started && !s.destroyed && !s.gameObject.destroyed; }
 
@@ -227,7 +230,7 @@ namespace UnityEngine
 			scenes[index].Value();
 			Record("level", name, 0);
 			if (!sendLoaded) return;
-			foreach (MonoBehaviour s in Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour s in Scripts())
 				Send(s, "OnLevelWasLoaded", index);
 		}
 	}
