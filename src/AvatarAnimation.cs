@@ -292,9 +292,8 @@ startWalk();
 		if (debugLog) Debug.Log("choose walk");
 		if (walkTime > 5)
 		{
-			// This picks index 1 or 2, never 0, because Floor of value*(3-1) gives 0 or 1.
-			// Random.value can return 1.0, which would give 3.
-			currentWalkNum = 1+Mathf.Floor(Random.value*(walks.length-1));
+			// This picks index 1 or 2, never 0; the Min keeps Random.value's 1.0 from giving 3.
+			currentWalkNum = 1+Mathf.Min(Mathf.Floor(Random.value*(walks.length-1)), walks.length-2);
 			currentWalk = (string)walks[(int)currentWalkNum];
 		} else {
 			currentWalkNum = 0;

@@ -47,12 +47,8 @@ public class BirdAnimation : MonoBehaviour
 		animation["Poses"].speed = idle;
 		foreach (AnimationState state in animation) state.speed = idle;
 		
-		// maxSXvolume is only refreshed while flying, so a perched bird uses the last value it
-		// read in flight.
-		if (maxSXvolume > 0.5f)
-		{
+		// A perched bird stops its flight sound whatever the volume it last read in flight.
 		if (audio.isPlaying) audio.Stop();
-		}
 		}
 	}
 }

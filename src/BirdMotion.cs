@@ -52,6 +52,7 @@ public class BirdMotion : MonoBehaviour
 		{
 			targets.Push(spots[i].transform);
 		}
+		target = new GameObject(name + " target").transform;
 		selectTarget();
 	}
 	
@@ -109,10 +110,12 @@ public class BirdMotion : MonoBehaviour
 				randomSpot++;
 			}
 		}
-		target = (UnityEngine.Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(targets[randomSpot], typeof(UnityEngine.Transform));
+		UnityEngine.Transform spot = (UnityEngine.Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(targets[randomSpot], typeof(UnityEngine.Transform));
+		target.position = spot.position;
+		target.localScale = spot.localScale;
 		float x;
-		// This writes a random offset into the shared spot transform itself, so each visit moves
-		// that perch for every bird.
+		// The random offset goes into this bird's own target, a copy of the spot, so the perch
+		// itself stays where it is.
 		x = target.position.x + UnityEngine.Random.Range(0f - target.localScale.x, target.localScale.x);
 		Vector3 position;
 		position = target.position;

@@ -43,9 +43,9 @@ public class CameraOverlay : MonoBehaviour
 		myTransform.position = mainCamera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, mainCamera.nearClipPlane)) + new Vector3(0f, 0f, -0.01f);
 		Vector3 position;
 		position = mainCamera.ViewportToWorldPoint(new Vector3(0f, 0f, mainCamera.nearClipPlane));
-		// Width comes from the world x of the viewport's lower-left corner, so the scale follows
-		// the camera's position.
-		myWidth = position.x * sizeFactor;
+		// Width comes from the distance of the viewport's lower-left corner to the bottom's middle,
+		// half the view's width, wherever the camera stands.
+		myWidth = Vector3.Distance(position, mainCamera.ViewportToWorldPoint(new Vector3(0.5f, 0f, mainCamera.nearClipPlane))) * sizeFactor;
 		myTransform.localScale = new Vector3(myWidth, myWidth, myWidth);
 		myTransform.LookAt(mainCamera.transform);
 		myTransform.Rotate(new Vector3(90f, 0f, 0f));

@@ -68,8 +68,11 @@ public class CloseUp : MonoBehaviour
 			waited = 0;
 		}
 		// Target alpha is maxAlpha only while sitting is 1 and the wait has passed; SmoothDamp
-		// eases there over about smoothTime seconds.
-		closeUpAlpha = Mathf.SmoothDamp(closeUpAlpha, sitting * maxAlpha * waited, ref zVelocity, smoothTime);
+		// eases there over about smoothTime seconds, one step a frame, at the repaint.
+		if (Event.current.type == EventType.Repaint)
+		{
+			closeUpAlpha = Mathf.SmoothDamp(closeUpAlpha, sitting * maxAlpha * waited, ref zVelocity, smoothTime);
+		}
 		Color color;
 		color = GUI.color;
 		color.a = closeUpAlpha;

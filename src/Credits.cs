@@ -103,7 +103,11 @@ public class Credits : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		creditsTime += Time.deltaTime;
+		// OnGUI runs for every GUI event; time is counted once a frame, at the repaint.
+		if (Event.current.type == EventType.Repaint)
+		{
+			creditsTime += Time.deltaTime;
+		}
 		// Once the timer passes the current line's start time, the script moves on; after the last
 		// line it disables itself.
 		if (!(creditsTime <= creditsStart[currentLine]))
@@ -167,12 +171,16 @@ public class Credits : MonoBehaviour
 		// Exact equality works because GUIFade ends by setting guiAlpha to the end value itself.
 		if (guiAlpha == maxAlpha)
 		{
-			maxTime += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+			{
+				maxTime += Time.deltaTime;
+			}
 			if (!(maxTime <= lineTimes[currentLine]))
 			{
-				// This starts a fade-out coroutine on every frame until alpha leaves maxAlpha, so
-				// several can overlap.
+				// Restarting the hold timer with the fade-out keeps later calls from starting more
+				// fade-outs while alpha is still at maxAlpha.
 				StartCoroutine_Auto(GUIFade(maxAlpha, 0f, 2f));
+				maxTime = 0;
 			}
 		}
 		else

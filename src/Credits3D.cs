@@ -99,6 +99,7 @@ public class Credits3D : MonoBehaviour
 			if (!(maxTime <= lineTimes[currentLine]))
 			{
 				StartCoroutine_Auto(GUIFade(maxAlpha, 0f, 1f));
+				maxTime = 0;
 			}
 		}
 		else

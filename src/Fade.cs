@@ -61,7 +61,10 @@ public class Fade : MonoBehaviour
         {
             // fadeDir is -1 at start, so the screen first fades in from black until it reaches the
             // avatar-based floor.
-            fadeVal += Time.deltaTime * fadeSpeed * (float) fadeDir;
+            if (Event.current.type == EventType.Repaint)
+            {
+                fadeVal += Time.deltaTime * fadeSpeed * (float) fadeDir;
+            }
             if (!canQuit)
             {
                 // While quitting is disabled the overlay never goes past 0.8 alpha, so the scene

@@ -172,7 +172,7 @@ public class Instructions : MonoBehaviour
             if (guiAlpha >= (float) 1)
             {
                 // The instructions image area doubles as a button that dismisses the nag.
-                if (GUI.Button(new Rect((float) (Screen.width / 2 - (float) instructionsSize * (float) 0.625f), (float) (Screen.height / 2 - instructionsSize), (float) ((float) instructionsSize * (float) 2), (float) ((float) instructionsSize * (float) 2)), totUrl, instructionsStyle))
+                if (GUI.Button(new Rect((float) (Screen.width / 2 - (float) instructionsSize * (float) 0.625f), (float) (Screen.height / 2 - instructionsSize), (float) ((float) instructionsSize * (float) 1.25f), (float) ((float) instructionsSize * (float) 2)), totUrl, instructionsStyle))
                 {
                     nagging = (bool)false;
                 }
@@ -195,7 +195,7 @@ public class Instructions : MonoBehaviour
             GUI.Box(new Rect(0, Screen.height / 2 - instructionsSize, Screen.width / 2 - (float) instructionsSize * (float) 0.625f, (float) ((float) instructionsSize * (float) 2)), string.Empty, instructionsStyle);
             GUI.Box(new Rect(Screen.width / 2 + (float) instructionsSize * (float) 0.625f, Screen.height / 2 - instructionsSize, Screen.width / 2 - (float) instructionsSize * (float) 0.625f, (float) ((float) instructionsSize * (float) 2)), string.Empty, instructionsStyle);
             // instructionsTx and buyTx must have an entry for languageID.
-            GUI.DrawTexture(new Rect(Screen.width / 2 - (float) instructionsSize * (float) 0.625f, Screen.height / 2 - instructionsSize, (float) ((float) instructionsSize * (float) 2), (float) ((float) instructionsSize * (float) 2)), instructionsTx[languageID]);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - (float) instructionsSize * (float) 0.625f, Screen.height / 2 - instructionsSize, (float) ((float) instructionsSize * (float) 1.25f), (float) ((float) instructionsSize * (float) 2)), instructionsTx[languageID]);
             GUI.Label(new Rect(Screen.width - 120, Screen.height - 24, 100, 32), versionType + " " + versionNumber, buttonStyle);
         }
     }

@@ -13,7 +13,7 @@ public class LevelOfDetail : MonoBehaviour
 	
 	public void Start() {
 		childMeshes = GetComponentsInChildren<MeshFilter>();
-	  childTransforms = GetComponentsInChildren<Transform>();
+	  childTransforms = System.Array.ConvertAll(childMeshes, mesh => mesh.transform);
 	}
 		
 	public void Update() {
@@ -23,7 +23,7 @@ public class LevelOfDetail : MonoBehaviour
 		// "receive shadows".
 		cameraZ = mainCamera.position.z;
 		foreach (Transform i in childTransforms) {
-			// Assumes the MeshFilter and Transform arrays line up index for index.
+			// The Transforms are the MeshFilters' own, so the two arrays line up index for index.
 			MeshFilter thisChild = childMeshes[numberOfChildren];
 			alwaysVisible = thisChild.CompareTag ("receive shadows");
 			if (!alwaysVisible && (cameraZ - i.position.z > 20)) { //d not a very efficient way to check for this

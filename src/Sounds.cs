@@ -15,6 +15,8 @@ public class Sounds : MonoBehaviour
 	public float 	centerStartPosition = 15.0f;
 	public float 	centerPosition = 5.0f;
 	float 			dampVelocity;
+	float 			outsideVelocity;
+	float 			centerVelocity;
 	public float 	soundDamp = 0.1f;
 	AudioSource     song;
 	float           volumeVelocity;
@@ -62,11 +64,10 @@ public class Sounds : MonoBehaviour
 		float centerVolume = (insideLevel * (1-centerLevel)) * maxSXvolume * 0.2f;
 		float avatarCenterVolume = centerLevel * maxSXvolume * 0.1f;
 		
-		// The three ambience layers share one velocity, so each SmoothDamp affects the others'
-		// easing.
+		// Each ambience layer eases with its own velocity.
 		AmbienceInside.volume = Mathf.SmoothDamp(AmbienceInside.volume, centerVolume, ref dampVelocity, soundDamp);
-		AmbienceOutside.volume = Mathf.SmoothDamp(AmbienceOutside.volume, outsideLevel, ref dampVelocity, soundDamp);
-		AmbienceCenter.volume = Mathf.SmoothDamp(AmbienceCenter.volume, avatarCenterVolume, ref dampVelocity, soundDamp);
+		AmbienceOutside.volume = Mathf.SmoothDamp(AmbienceOutside.volume, outsideLevel, ref outsideVelocity, soundDamp);
+		AmbienceCenter.volume = Mathf.SmoothDamp(AmbienceCenter.volume, avatarCenterVolume, ref centerVelocity, soundDamp);
 		
 		// random wind gusts if not in the center
 		windTime += Time.deltaTime;

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's globals: Time, Input, Screen, Application, PlayerPrefs, RenderSettings,
-// Debug, GUI and Graphics, and WaitForSeconds. Input and Screen are set by the host; what a person
+// Debug, GUI, Event and Graphics, and WaitForSeconds. Input and Screen are set by the host; what a person
 // would see or hear is recorded by the frame loop.
 using System.Collections.Generic;
 
@@ -114,6 +114,16 @@ namespace UnityEngine
 		{
 			DrawTexture(position, image);
 		}
+	}
+
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event that OnGUI answers; the frame loop sends OnGUI once a frame, as the repaint.</summary>
+	public sealed class Event
+	{
+		public EventType type;
+
+		public static readonly Event current = new Event { type = EventType.Repaint };
 	}
 
 	public static class Graphics

@@ -262,6 +262,8 @@ public class JobTests
 		g.Frames(3);
 		List<GameObject> birds = FrameLoop.Objects.Where(o => o.GetComponent<BirdMotion>() != null).ToList();
 		Assert.Equal(new[] { "Bird", "Bird0", "Bird1", "Bird2", "Bird3", "Bird4" }, birds.Select(b => b.name));
+		GameObject[] perches = GameObject.FindGameObjectsWithTag("spot");
+		List<Vector3> perchedAt = perches.Select(p => p.transform.position).ToList();
 		HashSet<string> landed = new HashSet<string>(), flewOn = new HashSet<string>();
 		for (int i = 0; i < 30 * 60; i++)
 		{
@@ -277,6 +279,7 @@ public class JobTests
 			}
 		}
 		Assert.Equal(6, flewOn.Count);
+		Assert.Equal(perchedAt, perches.Select(p => p.transform.position));
 		string[] looks = { "redbreast flying", "sparrow flying", "bird flying" };
 		Assert.All(birds, b => Assert.Contains(GameObject.Find("/" + b.name + "/Armature_Fly/Bird_Flying").renderer.material.mainTexture.name, looks));
 	}
@@ -304,11 +307,11 @@ public class JobTests
 			foreach (string overlay in new[] { "Close-up overlay", "Close-up overlay 2" })
 			{
 				Material m = Play.Get<Renderer>(overlay).material;
-				if (m.color.a > 0.35f) pictures.Add(m.mainTexture.name);
+				if (m.color.a > 0.35f) pictures.Add(overlay + ": " + m.mainTexture.name);
 			}
 		}
 		Assert.True(pictures.Count >= 2);
-		Assert.All(pictures, p => Assert.StartsWith("close-up picture", p));
+		Assert.All(pictures, p => Assert.Contains(": close-up picture", p));
 	}
 
 	[Fact]
@@ -382,6 +385,8 @@ public class JobTests
 		g.Key(KeyCode.Menu);
 		g.Frames(0.5f);
 		Assert.True(Play.Drawn("Trial 1.01"));
+		Rect picture = FrameLoop.Draws.Single(d => d.Text == "instructions").Rect;
+		Assert.Equal(FrameLoop.Draws.Last(d => d.Kind == "Box" && d.Rect.y == picture.y && d.Rect.x > 0).Rect.x, picture.x + picture.width, 3);
 		g.Key(KeyCode.Escape);
 		g.Frames(0.5f);
 		Assert.False(info.showingInfo);
@@ -469,7 +474,11 @@ public class JobTests
 	public void Scenery_FarGravesHiddenUntilNearShadowsAndAFlatBlobShadowAtHerFeet()
 	{
 		Game g = Play.New();
+		new GameObject("Flowers").transform.parent = GameObject.Find("Graves/Grave 1").transform;
 		g.Frames(1);
+		Quaternion tilt = GameObject.Find("Look").transform.rotation;
+		g.Frame();
+		Assert.Equal(tilt, GameObject.Find("Look").transform.rotation);
 		Func<int, bool> shown = i => Play.Get<Renderer>("Graves/Grave " + i).enabled;
 		Assert.True(shown(1) && shown(2) && !shown(3) && !shown(4) && shown(5));
 		Renderer wall = Play.Get<Renderer>("Chapel/Chapel wall");

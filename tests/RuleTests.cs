@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -127,18 +126,17 @@ public class RuleTests
 	{
 		Game g = Play.New();
 		g.Frames(1);
-		FieldInfo target = typeof(BirdMotion).GetField("target", BindingFlags.NonPublic | BindingFlags.Instance);
 		List<BirdMotion> birds = FrameLoop.Objects.Select(o => o.GetComponent<BirdMotion>()).Where(b => b != null).ToList();
 		int landings = 0;
 		for (int i = 0; i < 30 * 60; i++)
 		{
-			Dictionary<BirdMotion, object> before = birds.ToDictionary(b => b, b => target.GetValue(b));
+			Dictionary<BirdMotion, int> before = birds.ToDictionary(b => b, b => b.randomSpot);
 			List<BirdMotion> flying = birds.Where(b => b.flying).ToList();
 			g.Frame();
 			foreach (BirdMotion bird in flying.Where(b => !b.flying))
 			{
 				landings++;
-				Assert.NotSame(before[bird], target.GetValue(bird));
+				Assert.NotEqual(before[bird], bird.randomSpot);
 			}
 		}
 		Assert.True(landings > 20);
