@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's globals: Time, Input, Screen, Application, PlayerPrefs, RenderSettings,
-// Debug, GUI, Event and Graphics, and WaitForSeconds. Input and Screen are set by the host; what a person
-// would see or hear is recorded by the frame loop.
+// Debug, GUI, Event and Graphics, and WaitForSeconds. Input and Screen are set by the host; what a
+// person would see or hear is recorded by the frame loop.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -116,7 +116,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum EventType { Layout, Repaint }
+	public enum EventType { Repaint }
 
 	/// <summary>The GUI event that OnGUI answers; the frame loop sends OnGUI once a frame, as the repaint.</summary>
 	public sealed class Event
