@@ -72,7 +72,7 @@ public class Clock : MonoBehaviour
 				thisInterval = seconds * 0.2f;
 				if (thisInterval == Mathf.Round(thisInterval))
 				{
-					((UnityEngine.Component)this).audio.Play();
+					audio.Play();
 					chimecount++;
 					Debug.Log("ding");
 				}

@@ -46,8 +46,8 @@ public class CloseUp : MonoBehaviour
 		// Renders the close-up camera into a screen-sized texture that OnGUI later draws as a
 		// faded box.
 		closeUpTexture = new RenderTexture(Screen.width, Screen.height, 16);
-		((UnityEngine.Component)this).camera.targetTexture = closeUpTexture;
-		((UnityEngine.Behaviour)((UnityEngine.Component)this).camera).enabled = true;
+		camera.targetTexture = closeUpTexture;
+		camera.enabled = true;
 		avatarAnimationScript = (AvatarAnimation)GameObject.Find("Avatar").GetComponent("AvatarAnimation");
 	}
 	
@@ -86,7 +86,7 @@ public class CloseUp : MonoBehaviour
 			rotation = transform.rotation;
 			rotation.y = rotY;
 			transform.rotation = rotation;
-			GUI.Box(new Rect(0f, 0f, (float)closeUpTexture.width, (float)closeUpTexture.height), closeUpTexture, totStyle);
+			GUI.Box(new Rect(0f, 0f, closeUpTexture.width, closeUpTexture.height), closeUpTexture, totStyle);
 		}
 	}
 }

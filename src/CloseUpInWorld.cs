@@ -46,8 +46,8 @@ public class CloseUpInWorld : MonoBehaviour
 	{
 		avatarAnimationScript = (AvatarAnimation)GameObject.Find("Avatar").GetComponent("AvatarAnimation");
 		avatarSongScript = (checkSong)GameObject.Find("Avatar").GetComponent("checkSong");
-		cameraOverlayScript = (CameraOverlay)((UnityEngine.Component)this).GetComponent("CameraOverlay");
-		myRenderer = ((UnityEngine.Component)this).renderer;
+		cameraOverlayScript = (CameraOverlay)GetComponent("CameraOverlay");
+		myRenderer = renderer;
 	}
 	
 	public virtual void Update()

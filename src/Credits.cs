@@ -122,14 +122,14 @@ public class Credits : MonoBehaviour
 					line = Boo.Lang.Runtime.RuntimeServices.Coerce(line, typeof(string));
 				}
 				creditsText = (string)line;
-				creditsStyle.alignment = (UnityEngine.TextAnchor)(object)creditsPositions[currentLine];
+				creditsStyle.alignment = (TextAnchor)creditsPositions[currentLine];
 				// Each new line fades in over two seconds; its hold time is counted only once
 				// alpha reaches exactly maxAlpha.
 				StartCoroutine_Auto(GUIFade(0f, maxAlpha, 2f));
 			}
 			else
 			{
-				((UnityEngine.Behaviour)this).enabled = false;
+				enabled = false;
 				guiAlpha = 0;
 			}
 		}
@@ -159,13 +159,13 @@ public class Credits : MonoBehaviour
 				{
 					textureY = Screen.height * 0.95f - textureHeight;
 				}
-				Graphics.DrawTexture(new Rect(0f, textureY, (float)Screen.width, textureHeight), textures[currentLine]);
+				Graphics.DrawTexture(new Rect(0f, textureY, Screen.width, textureHeight), textures[currentLine]);
 			}
 			else
 			{
 				float lineY;
 				lineY = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(creditsY[currentLine]);
-				GUI.DrawTexture(new Rect(0f, lineY, (float)Screen.width, (float)Screen.height), textures[currentLine], ScaleMode.ScaleToFit, true, 0f);
+				GUI.DrawTexture(new Rect(0f, lineY, Screen.width, Screen.height), textures[currentLine], ScaleMode.ScaleToFit, true, 0f);
 			}
 		}
 		// Exact equality works because GUIFade ends by setting guiAlpha to the end value itself.

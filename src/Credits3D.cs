@@ -81,7 +81,7 @@ public class Credits3D : MonoBehaviour
 		}
 		if (!(guiAlpha <= 0))
 		{
-			((UnityEngine.Behaviour)creditsCamera).enabled = true;
+			creditsCamera.enabled = true;
 			Color color;
 			color = renderers[currentLine].material.color;
 			color.a = guiAlpha;
@@ -89,7 +89,7 @@ public class Credits3D : MonoBehaviour
 		}
 		else
 		{
-			((UnityEngine.Behaviour)creditsCamera).enabled = false;
+			creditsCamera.enabled = false;
 		}
 		// The hold timer restarts whenever alpha is below maximum, so each line holds lineTimes
 		// seconds at full alpha.
@@ -123,9 +123,9 @@ public class Credits3D : MonoBehaviour
 	
 	public virtual void removeCredits()
 	{
-		((UnityEngine.Behaviour)this).enabled = false;
+		enabled = false;
 		guiAlpha = 0;
 		// Destroys the whole object, credits camera child included, once every line has shown.
-		UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

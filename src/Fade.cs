@@ -63,7 +63,7 @@ public class Fade : MonoBehaviour
             // avatar-based floor.
             if (Event.current.type == EventType.Repaint)
             {
-                fadeVal += Time.deltaTime * fadeSpeed * (float) fadeDir;
+                fadeVal += Time.deltaTime * fadeSpeed * fadeDir;
             }
             if (!canQuit)
             {
@@ -82,9 +82,9 @@ public class Fade : MonoBehaviour
             {
                 // Only a full fade with quitting allowed flips askToQuit, which makes drawFadeBox
                 // show the end prompts.
-                if (fadeVal > (float) 1 && canQuit)
+                if (fadeVal > 1 && canQuit)
                 {
-                    fadeVal = (float) 1;
+                    fadeVal = 1;
                     askToQuit = true;
                 }
             }
@@ -94,9 +94,9 @@ public class Fade : MonoBehaviour
         {
             setAvatarZ();
             // Before fadeStart nothing is drawn; past quitSpot a one-way fade to black starts.
-            if ((float) avatarZ > (float) fadeStart)
+            if (avatarZ > fadeStart)
             {
-                if (canQuit && (float) avatarZ > (float) quitSpot)
+                if (canQuit && avatarZ > quitSpot)
                 {
                     fadeDir = 1;
                 }
@@ -119,7 +119,7 @@ public class Fade : MonoBehaviour
     {
         // Linear ramp from 0 at fadeStart to 0.5 at quitSpot; with 35 and 39, z = 37 gives (1 -
         // 2/4) * 0.5 = 0.25.
-        avatarFade = (float) (((float) (1 - ((float) ((float) quitSpot - (float) avatarZ) / (float) ((float) quitSpot - (float) fadeStart)))) * (float) 0.5f);
+        avatarFade = (1 - (quitSpot - avatarZ) / (quitSpot - fadeStart)) * 0.5f;
     }
 
     public virtual void drawFadeBox ()
@@ -132,15 +132,15 @@ public class Fade : MonoBehaviour
         fadeColor.a = fadeAlpha;
         GUI.color = fadeColor;
         // GUI.color alpha set above controls how opaque this full-screen box is.
-        GUI.Box(new Rect(0, 0, (float) Screen.width, (float) Screen.height), string.Empty, totStyle);
+        GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, totStyle);
         if (askToQuit)
         {
             // Credits are removed every frame while askToQuit holds; the null check lets the scene
             // run without them.
             credits = GameObject.Find("Interface/Credits3D");
-            if ((bool) credits)
+            if (credits)
             {
-                credScript = (Credits3D) ((GameObject) credits).GetComponent("Credits3D");
+                credScript = (Credits3D) credits.GetComponent("Credits3D");
                 credScript.removeCredits();
             }
             if (!fullVersion)
@@ -160,13 +160,13 @@ public class Fade : MonoBehaviour
         fadeAlpha = fadeVal;
         fadeColor.a = fadeAlpha;
         GUI.color = fadeColor;
-        GUI.Box(new Rect(0, 0, (float) Screen.width, (float) Screen.height), string.Empty, totStyle);
+        GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, totStyle);
         if (askToQuit)
         {
             credits = GameObject.Find("Interface/Credits3D");
-            if ((bool) credits)
+            if (credits)
             {
-                credScript = (Credits3D) ((GameObject) credits).GetComponent("Credits3D");
+                credScript = (Credits3D) credits.GetComponent("Credits3D");
                 credScript.removeCredits();
             }
             if (!fullVersion)
@@ -181,7 +181,7 @@ public class Fade : MonoBehaviour
                     Application.OpenURL("http://gamestudio.example/TheGraveyard/iBuy.html");
                 }
             }
-            if (GUI.Button(new Rect((float) ((float) ((float) Screen.width) * (float) 0.5f - (float) 128), (float) ((float) Screen.height - (float) 64), 256, 32), "Restart"))
+            if (GUI.Button(new Rect(Screen.width * 0.5f - 128, Screen.height - 64, 256, 32), "Restart"))
             {
                 Application.LoadLevel("loader");
             }

@@ -58,17 +58,17 @@ public class Follow : MonoBehaviour
 
     public virtual void Start ()
     {
-        avatarAnimationScript = (AvatarAnimation) ((GameObject) GameObject.Find("Avatar")).GetComponent("AvatarAnimation");
+        avatarAnimationScript = (AvatarAnimation) GameObject.Find("Avatar").GetComponent("AvatarAnimation");
     }
 
     public virtual void Update ()
     {
         float zPos = target.transform.position.z;
-        float diff = ((Component) this).transform.position.z;
+        float diff = transform.position.z;
         zoomTime = avatarAnimationScript.sitTime;
         sideMotion = Mathf.Abs(target.transform.position.x);
         // 0 at z = 0 and 1 at z = 30; Lerp clamps, so settings stay at the gate values beyond 30.
-        pathPosition = (float) ((float) zPos / (float) 30);
+        pathPosition = zPos / 30;
 
         camera.fieldOfView = Mathf.Lerp (chapelFoV, gateFoV, pathPosition);
 
@@ -76,34 +76,34 @@ public class Follow : MonoBehaviour
         zDistance = cameraPos.z;
         // A long sit zooms out 0.1 per second past waitTime, up to maxZoom; otherwise stepping
         // sideways past sideLimit zooms out.
-        if ((float) zoomTime > (float) waitTime)
+        if (zoomTime > waitTime)
         {
-            zoomOut = Mathf.Clamp((float) (((float) zoomTime - (float) waitTime) * (float) 0.1f), 0, (float) maxZoom);
+            zoomOut = Mathf.Clamp((zoomTime - waitTime) * 0.1f, 0, maxZoom);
         }
         else
         {
-            if ((float) sideMotion > (float) sideLimit)
+            if (sideMotion > sideLimit)
             {
-                zoomOut = Mathf.Min((float) ((float) ((float) sideMotion - (float) sideLimit) * (float) sideZoomFactor), (float) maxSideZoom);
+                zoomOut = Mathf.Min((sideMotion - sideLimit) * sideZoomFactor, maxSideZoom);
             }
             else
             {
                 zoomOut = 0;
             }
         }
-        float targetZ = (float) ((float) ((float) zPos + (float) zDistance) + (float) zoomOut);
+        float targetZ = zPos + zDistance + zoomOut;
         float zSmooth = Mathf.SmoothDamp(diff, targetZ, ref zVelocity, smoothTime);
         // Camera z never goes past 42 however far the avatar walks.
-        float zPosition = (float) Mathf.Min((float) 42, zSmooth);
-        Vector3 pos = ((Component) this).transform.position;
+        float zPosition = Mathf.Min(42, zSmooth);
+        Vector3 pos = transform.position;
         pos.z = zPosition;
-        ((Component) this).transform.position = pos;
-        pos = ((Component) this).transform.position;
+        transform.position = pos;
+        pos = transform.position;
         pos.y = cameraPos.y;
-        ((Component) this).transform.position = pos;
+        transform.position = pos;
         // Yaw of 180 makes the camera face back toward the avatar.
         Quaternion rot = Quaternion.Euler(Mathf.Lerp(chapelRotation, gateRotation, pathPosition), 180, 0);
-        ((Component) this).transform.rotation = rot;
+        transform.rotation = rot;
     }
 
     public void Main ()

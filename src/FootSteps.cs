@@ -55,7 +55,7 @@ public class FootSteps : MonoBehaviour
     public virtual void Start ()
     {
         steps = new UnityScript.Lang.Array(new object[] {step1, step2, step3, step4, step5, step6, step7, step8, step9, step10});
-        avatarAnimationScript = (AvatarAnimation) ((GameObject) GameObject.Find("Avatar")).GetComponent("AvatarAnimation");
+        avatarAnimationScript = (AvatarAnimation) GameObject.Find("Avatar").GetComponent("AvatarAnimation");
     }
 
     public virtual void Update ()
@@ -69,7 +69,7 @@ public class FootSteps : MonoBehaviour
         }
         // stepGap of 0.5 s stops a frame being matched on several updates and double-playing a
         // step.
-        if (Time.time > (float) stepTime + (float) stepGap)
+        if (Time.time > stepTime + stepGap)
         {
             StepSound();
         }
@@ -79,19 +79,19 @@ public class FootSteps : MonoBehaviour
     {
         // Frame 0 is treated as "not walking", and the turn and backwards animations are checked
         // in turn instead.
-        if ((float) aniFrame > (float) 0)
+        if (aniFrame > 0)
         {
             stepVolume = walkVolume;
             if (currentWalk == "walk normal")
             {
-                if ((float) aniFrame == (float) 19 || (float) aniFrame == (float) 39)
+                if (aniFrame == 19 || aniFrame == 39)
                 {
                     playRandomStep();
                 }
             }
             else
             {
-                if ((float) aniFrame == (float) 14 || (float) aniFrame == (float) 24)
+                if (aniFrame == 14 || aniFrame == 24)
                 {
                     playRandomStep();
                 }
@@ -101,17 +101,17 @@ public class FootSteps : MonoBehaviour
         {
             stepVolume = turnVolume;
             getFrame("turn left");
-            if ((float) aniFrame == (float) 35 || (float) aniFrame == (float) 63)
+            if (aniFrame == 35 || aniFrame == 63)
             {
                 playRandomStep();
             }
             getFrame("turn right");
-            if ((float) aniFrame == (float) 35 || (float) aniFrame == (float) 63)
+            if (aniFrame == 35 || aniFrame == 63)
             {
                 playRandomStep();
             }
             getFrame("walk backwards");
-            if ((float) aniFrame == (float) 18 || (float) aniFrame == (float) 43)
+            if (aniFrame == 18 || aniFrame == 43)
             {
                 playRandomStep();
             }
@@ -122,11 +122,11 @@ public class FootSteps : MonoBehaviour
     {
         // Only 70% of matched frames play a step, so the rhythm is irregular; stepTime only
         // advances when one plays.
-        if (UnityEngine.Random.value < (float) 0.7f)
+        if (UnityEngine.Random.value < 0.7f)
         {
             stepTime = Time.time;
             // Integer Range excludes the max, so any of the ten clips can be picked.
-            curStep = (int) UnityEngine.Random.Range(0, (int) steps.length);
+            curStep = UnityEngine.Random.Range(0, steps.length);
             object o = steps[curStep];
             if (!(o is AudioClip))
             {
@@ -144,17 +144,17 @@ public class FootSteps : MonoBehaviour
         {
             o1 = Boo.Lang.Runtime.RuntimeServices.Coerce (o1, typeof (string)) ;
         }
-        float aniLength = ((Component) (Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o1)].length;
+        float aniLength = ((Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o1)].length;
         object o2 = aniName;
         if (!(aniName is string))
         {
             o2 = Boo.Lang.Runtime.RuntimeServices.Coerce (o2, typeof (string)) ;
         }
-        float currentTime = ((Component) (Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o2)].time;
+        float currentTime = ((Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o2)].time;
         // Removes whole loops so the frame is within one cycle; at 25 fps, 2.6 s into a 1.0 s clip
         // gives 0.6 * 25 = frame 15.
         float wraps = Mathf.Floor(currentTime / aniLength);
-        aniFrame = (int) Mathf.Floor((float) (currentTime - (float) ((float) wraps * (float) aniLength)) * (float) 25);
+        aniFrame = (int) Mathf.Floor((currentTime - wraps * aniLength) * 25);
     }
 
     public void Main ()

@@ -19,10 +19,10 @@ public class Framerate : MonoBehaviour
 
     public virtual void Start ()
     {
-        if (!(bool) ((Component) this).guiText)
+        if (!guiText)
         {
             MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
-            ((Behaviour) this).enabled = false;
+            enabled = false;
             return;
         }
         timeleft = updateInterval;
@@ -32,13 +32,13 @@ public class Framerate : MonoBehaviour
     {
         timeleft -= Time.deltaTime;
         // timeScale / deltaTime gives real frames per second even when game time is scaled.
-        accum += (float) (Time.timeScale / Time.deltaTime);
+        accum += Time.timeScale / Time.deltaTime;
         ++frames;
-        if (timeleft <= (float) 0)
+        if (timeleft <= 0)
         {
-            ((Component) this).guiText.text = string.Empty + (accum / frames).ToString("f2");
+            guiText.text = string.Empty + (accum / frames).ToString("f2");
             timeleft = updateInterval;
-            accum = (float) 0;
+            accum = 0;
             frames = 0;
         }
     }

@@ -17,7 +17,7 @@ public class FullScreenMainCam : MonoBehaviour
     public virtual void OnGUI ()
     {
         // Draws the render texture over the left 60% of its width at full height.
-        GUI.Box(new Rect(0, 0, (float) ((float) fullScreenTexture.width * (float) 0.6f), (float) fullScreenTexture.height), (Texture) fullScreenTexture, totStyle);
+        GUI.Box(new Rect(0, 0, fullScreenTexture.width * 0.6f, fullScreenTexture.height), fullScreenTexture, totStyle);
     }
 
     public void Main ()

@@ -17,8 +17,8 @@ public class FullScreenRenderTexture : MonoBehaviour
     public virtual void Start ()
     {
         fullScreenTexture = new RenderTexture(Screen.width, Screen.height, 24);
-        ((Component) this).camera.targetTexture = fullScreenTexture;
-        ((Behaviour) ((Component) this).camera).enabled = true;
+        camera.targetTexture = fullScreenTexture;
+        camera.enabled = true;
     }
 
     public virtual void OnGUI ()

@@ -46,7 +46,7 @@ public class GameSystem : MonoBehaviour
         }
         if (restarting)
         {
-            Graphics.DrawTexture(new Rect(0, 0, (float) Screen.width, (float) Screen.height), blackTexture);
+            Graphics.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), blackTexture);
         }
     }
 

@@ -68,11 +68,11 @@ public class GraveSpotting : MonoBehaviour
         spots[3] = spotC;
         spots[4] = spotD;
         spots[5] = spotE;
-        avatarAnimationScript = (AvatarAnimation) ((GameObject) GameObject.Find("Avatar")).GetComponent("AvatarAnimation");
-        avatarSongScript = (checkSong) ((GameObject) GameObject.Find("Avatar")).GetComponent("checkSong");
-        cameraOverlayScript = (CameraOverlay) ((Component) this).GetComponent("CameraOverlay");
-        myRenderer = ((Component) this).renderer;
-        myTransform = ((Component) this).transform;
+        avatarAnimationScript = (AvatarAnimation) GameObject.Find("Avatar").GetComponent("AvatarAnimation");
+        avatarSongScript = (checkSong) GameObject.Find("Avatar").GetComponent("checkSong");
+        cameraOverlayScript = (CameraOverlay) GetComponent("CameraOverlay");
+        myRenderer = renderer;
+        myTransform = transform;
     }
 
     public virtual void Update ()
@@ -86,25 +86,25 @@ public class GraveSpotting : MonoBehaviour
         float sitTime = avatarAnimationScript.sitTime;
         // Pictures only come after 45 seconds of sitting with the song playing; otherwise they
         // fade out.
-        if (songPlaying && sitTime > (float) 45)
+        if (songPlaying && sitTime > 45)
         {
             pictureTime += Time.deltaTime;
             // Every 5 seconds there is a 50% chance to toggle, and only once the current fade has
             // nearly finished.
-            if ((float) pictureTime > (float) 5)
+            if (pictureTime > 5)
             {
-                if (UnityEngine.Random.value < (float) 0.5f)
+                if (UnityEngine.Random.value < 0.5f)
                 {
-                    if ((float) showPicture == (float) 1 && (float) closeUpAlpha > (float) ((float) maxAlpha - (float) 0.01f))
+                    if (showPicture == 1 && closeUpAlpha > maxAlpha - 0.01f)
                     {
                         showPicture = 0;
                     }
-                    else if ((float) closeUpAlpha < (float) 0.001f)
+                    else if (closeUpAlpha < 0.001f)
                     {
                         showPicture = 1;
                     }
                 }
-                pictureTime = (float) 0;
+                pictureTime = 0;
             }
         }
         else
@@ -112,14 +112,14 @@ public class GraveSpotting : MonoBehaviour
             showPicture = 0;
         }
         // SmoothDamp eases alpha toward maxAlpha or 0 over about smoothTime seconds.
-        closeUpAlpha = Mathf.SmoothDamp(closeUpAlpha, (float) ((float) maxAlpha * (float) showPicture), ref zVelocity, smoothTime);
-        if ((float) closeUpAlpha > (float) 0.001f)
+        closeUpAlpha = Mathf.SmoothDamp(closeUpAlpha, maxAlpha * showPicture, ref zVelocity, smoothTime);
+        if (closeUpAlpha > 0.001f)
         {
             // A new picture is chosen once per appearance; pictureTaken is reset only after alpha
             // drops below 0.001.
-            if ((bool) !pictureTaken)
+            if (!pictureTaken)
             {
-                currentSpot = (int) UnityEngine.Random.Range(0, (int) overlayTextures.Length);
+                currentSpot = UnityEngine.Random.Range(0, overlayTextures.Length);
                 overlayMaterial.mainTexture = overlayTextures[currentSpot];
                 float slidex = slideXmin;
                 Vector3 pos = myTransform.localPosition;
@@ -130,26 +130,26 @@ public class GraveSpotting : MonoBehaviour
                 myRenderer.enabled = true;
                 pictureTaken = true;
             }
-            Color overColor = new Color((float) 0.5f, (float) 0.5f, (float) 0.5f, (float) closeUpAlpha);
+            Color overColor = new Color(0.5f, 0.5f, 0.5f, closeUpAlpha);
             overlayMaterial.SetColor("_TintColor", overColor);
-            ((Behaviour) cameraOverlayScript).enabled = true;
+            cameraOverlayScript.enabled = true;
         }
         else
         {
             myRenderer.enabled = false;
-            pictureTaken = (bool)false;
-            ((Behaviour) cameraOverlayScript).enabled = false;
+            pictureTaken = false;
+            cameraOverlayScript.enabled = false;
         }
     }
 
     public virtual void devRender ()
     {
-        closeUpAlpha = (float) maxAlpha;
-        ((Behaviour) gravesCamera).enabled = true;
-        ((Component) this).renderer.enabled = true;
-        Color overColor = new Color ((float) 1, (float) 1, (float) 1, (float) closeUpAlpha);
+        closeUpAlpha = maxAlpha;
+        gravesCamera.enabled = true;
+        renderer.enabled = true;
+        Color overColor = new Color (1, 1, 1, closeUpAlpha);
         overlayMaterial.SetColor("_TintColor", overColor);
-        ((Behaviour) cameraOverlayScript).enabled = true;
+        cameraOverlayScript.enabled = true;
     }
 
     public void Main ()

@@ -74,12 +74,12 @@ public class Instructions : MonoBehaviour
         {
             versionType = "Trial";
         }
-        showQuitButton = (bool)true;
+        showQuitButton = true;
         // Sizes are fixed from the screen width at start; a resolution change later leaves them
         // unchanged.
-        buttonSize = (float) ((float) Screen.width * (float) 0.1f);
-        instructionsSize = (float) ((float) Screen.width * (float) 0.6f);
-        quitSize = (float) ((float) Screen.width * (float) 0.1f);
+        buttonSize = Screen.width * 0.1f;
+        instructionsSize = Screen.width * 0.6f;
+        quitSize = Screen.width * 0.1f;
     }
 
     public virtual void OnGUI ()
@@ -88,7 +88,7 @@ public class Instructions : MonoBehaviour
         {
             // Info icon is fully opaque for the first iconTime seconds and fades out over the next
             // iconTime; with 60, at 90 s alpha is 0.5.
-            float irisAlpha = Mathf.Clamp01((float) ((float) ((float) iconTime * (float) 2) - (float) Time.time) / (float) iconTime);
+            float irisAlpha = Mathf.Clamp01((iconTime * 2 - Time.time) / iconTime);
             Color alph = GUI.color;
             alph.a = irisAlpha;
             GUI.color = alph;
@@ -104,11 +104,11 @@ public class Instructions : MonoBehaviour
             Color gui = GUI.color;
             gui.a = alpha;
             GUI.color = gui;
-            if (guiAlpha > (float) 0)
+            if (guiAlpha > 0)
             {
                 DrawInstructions();
                 // Quit appears only once the overlay is fully faded in.
-                if (guiAlpha >= (float) 1 && showQuitButton)
+                if (guiAlpha >= 1 && showQuitButton)
                 {
                     QuitButton();
                 }
@@ -117,10 +117,10 @@ public class Instructions : MonoBehaviour
             {
                 if (GUI.Button(new Rect(Screen.width - buttonSize, Screen.height - buttonSize, buttonSize, buttonSize), infoButtonTx, buttonStyle))
                 {
-                    nagging = (bool)false;
+                    nagging = false;
                 }
             }
-            else if (GUI.Button(new Rect(0, 0, Screen.width, (float) Screen.height - (float) buttonSize * (float) 2), string.Empty, buttonStyle))
+            else if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height - buttonSize * 2), string.Empty, buttonStyle))
             {
                 infoDisplay();
             }
@@ -129,12 +129,12 @@ public class Instructions : MonoBehaviour
 
     public virtual void hideInfo ()
     {
-        showingInfo = (bool)false;
+        showingInfo = false;
     }
 
     public virtual void showInfo ()
     {
-        showingInfo = (bool)true;
+        showingInfo = true;
         infoDisplay();
         // Trial players see the buy nag first each time the overlay opens.
         if (!deathScript.fullVersion)
@@ -147,20 +147,20 @@ public class Instructions : MonoBehaviour
     {
         // Fully hidden fades in and clears credits; anything else fades out from the current GUI
         // alpha, even mid-fade.
-        if (guiAlpha <= (float) 0)
+        if (guiAlpha <= 0)
         {
             StartCoroutine_Auto(GUIFade(0, maxAlpha, fadeTime));
             GameObject credits = GameObject.Find("Interface/Credits3D");
-            if ((bool) credits)
+            if (credits)
             {
-                Credits3D credScript = (Credits3D) ((GameObject) credits).GetComponent("Credits3D");
+                Credits3D credScript = (Credits3D) credits.GetComponent("Credits3D");
                 credScript.removeCredits();
             }
         }
         else
         {
             StartCoroutine_Auto(GUIFade(GUI.color.a, 0, fadeTime));
-            nagging = (bool)false;
+            nagging = false;
         }
     }
 
@@ -168,52 +168,52 @@ public class Instructions : MonoBehaviour
     {
         if (nagging)
         {
-            GUI.Box(new Rect(0, 0, (float) Screen.width, (float) Screen.height), string.Empty, instructionsStyle);
-            if (guiAlpha >= (float) 1)
+            GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, instructionsStyle);
+            if (guiAlpha >= 1)
             {
                 // The instructions image area doubles as a button that dismisses the nag.
-                if (GUI.Button(new Rect((float) (Screen.width / 2 - (float) instructionsSize * (float) 0.625f), (float) (Screen.height / 2 - instructionsSize), (float) ((float) instructionsSize * (float) 1.25f), (float) ((float) instructionsSize * (float) 2)), totUrl, instructionsStyle))
+                if (GUI.Button(new Rect(Screen.width / 2 - instructionsSize * 0.625f, Screen.height / 2 - instructionsSize, instructionsSize * 1.25f, instructionsSize * 2), totUrl, instructionsStyle))
                 {
-                    nagging = (bool)false;
+                    nagging = false;
                 }
                 DrawAd();
             }
         }
         else
         {
-            if (guiAlpha >= (float) 1)
+            if (guiAlpha >= 1)
             {
-                if (GUI.Button(new Rect((float) (Screen.width / 2 + (float) instructionsSize * (float) 0.625f - (float) instructionsSize * (float) 0.8f), (float) (Screen.height / 2 + instructionsSize - (float) instructionsSize * (float) 0.25f), (float) ((float) instructionsSize * (float) 0.8f), (float) ((float) instructionsSize * (float) 0.1f)), totUrl, instructionsStyle))
+                if (GUI.Button(new Rect(Screen.width / 2 + instructionsSize * 0.625f - instructionsSize * 0.8f, Screen.height / 2 + instructionsSize - instructionsSize * 0.25f, instructionsSize * 0.8f, instructionsSize * 0.1f), totUrl, instructionsStyle))
                 {
                     Application.OpenURL("http://gamestudio.example");
                 }
             }
             // Four boxes frame the instructions picture so the surrounding screen is covered
             // without covering the picture.
-            GUI.Box(new Rect(0, 0, (float) Screen.width, Screen.height / 2 - instructionsSize), string.Empty, instructionsStyle);
-            GUI.Box(new Rect(0, Screen.height / 2 + instructionsSize, (float) Screen.width, Screen.height / 2 - instructionsSize), string.Empty, instructionsStyle);
-            GUI.Box(new Rect(0, Screen.height / 2 - instructionsSize, Screen.width / 2 - (float) instructionsSize * (float) 0.625f, (float) ((float) instructionsSize * (float) 2)), string.Empty, instructionsStyle);
-            GUI.Box(new Rect(Screen.width / 2 + (float) instructionsSize * (float) 0.625f, Screen.height / 2 - instructionsSize, Screen.width / 2 - (float) instructionsSize * (float) 0.625f, (float) ((float) instructionsSize * (float) 2)), string.Empty, instructionsStyle);
+            GUI.Box(new Rect(0, 0, Screen.width, Screen.height / 2 - instructionsSize), string.Empty, instructionsStyle);
+            GUI.Box(new Rect(0, Screen.height / 2 + instructionsSize, Screen.width, Screen.height / 2 - instructionsSize), string.Empty, instructionsStyle);
+            GUI.Box(new Rect(0, Screen.height / 2 - instructionsSize, Screen.width / 2 - instructionsSize * 0.625f, instructionsSize * 2), string.Empty, instructionsStyle);
+            GUI.Box(new Rect(Screen.width / 2 + instructionsSize * 0.625f, Screen.height / 2 - instructionsSize, Screen.width / 2 - instructionsSize * 0.625f, instructionsSize * 2), string.Empty, instructionsStyle);
             // instructionsTx and buyTx must have an entry for languageID.
-            GUI.DrawTexture(new Rect(Screen.width / 2 - (float) instructionsSize * (float) 0.625f, Screen.height / 2 - instructionsSize, (float) ((float) instructionsSize * (float) 1.25f), (float) ((float) instructionsSize * (float) 2)), instructionsTx[languageID]);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - instructionsSize * 0.625f, Screen.height / 2 - instructionsSize, instructionsSize * 1.25f, instructionsSize * 2), instructionsTx[languageID]);
             GUI.Label(new Rect(Screen.width - 120, Screen.height - 24, 100, 32), versionType + " " + versionNumber, buttonStyle);
         }
     }
 
     public virtual IEnumerator GUIFade (float start, float end, float length)
     {
-        float i = (float) 0;
-        while (i <= (float) 1)
+        float i = 0;
+        while (i <= 1)
         {
             guiAlpha = Mathf.Lerp(start, end, i);
             yield return null;
             // length is in seconds; zero would divide by zero.
-            i += (float) ((float) Time.deltaTime * (float) ((float) 1 / (float) length));
+            i += Time.deltaTime * (1 / length);
         }
         // The last step can overshoot, so alpha is pinned to end; fading to zero also closes the
         // overlay.
         guiAlpha = end;
-        if (guiAlpha <= (float) 0)
+        if (guiAlpha <= 0)
         {
             hideInfo();
         }
@@ -230,7 +230,7 @@ public class Instructions : MonoBehaviour
 
     public virtual void DrawRestart ()
     {
-        if (GUI.Button(new Rect((float) ((float) ((float) Screen.width) * (float) 0.5f - (float) quitSize), (float) ((float) Screen.height - (float) ((float) quitSize * (float) 0.8f)), (float) ((float) quitSize * (float) 2), (float) ((float) quitSize / (float) 2)), "Restart"))
+        if (GUI.Button(new Rect(Screen.width * 0.5f - quitSize, Screen.height - quitSize * 0.8f, quitSize * 2, quitSize / 2), "Restart"))
         {
             Application.LoadLevel("loader");
         }
@@ -257,13 +257,13 @@ public class Instructions : MonoBehaviour
         {
             // Menu opens the overlay without the buy nag, and does nothing if already open.
             showInfo();
-            nagging = (bool)false;
+            nagging = false;
         }
     }
 
     public virtual void QuitButton ()
     {
-        if (GUI.Button(new Rect((float) ((float) ((float) Screen.width) * (float) 0.5f - (float) quitSize), (float) ((float) Screen.height - (float) ((float) quitSize * (float) 0.8f)), (float) ((float) quitSize * (float) 2), (float) ((float) quitSize / (float) 2)), "Quit"))
+        if (GUI.Button(new Rect(Screen.width * 0.5f - quitSize, Screen.height - quitSize * 0.8f, quitSize * 2, quitSize / 2), "Quit"))
         {
             androidScript.QuitGame();
         }
