@@ -110,7 +110,7 @@ public class BirdMotion : MonoBehaviour
 				randomSpot++;
 			}
 		}
-		UnityEngine.Transform spot = (UnityEngine.Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(targets[randomSpot], typeof(UnityEngine.Transform));
+		Transform spot = (Transform)targets[randomSpot];
 		target.position = spot.position;
 		target.localScale = spot.localScale;
 		float x;

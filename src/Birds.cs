@@ -23,14 +23,14 @@ public class Birds : MonoBehaviour
 		{
 			UnityEngine.GameObject newBird;
 			newBird = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bird, new Vector3(20 - UnityEngine.Random.value * 40, 0.1f, 5 + UnityEngine.Random.value * 30), Quaternion.identity);
-			newBird.name = RuntimeServices.op_Addition("Bird", i);
+			newBird.name = "Bird" + i;
 			UnityEngine.GameObject flying;
 			// Find by path relies on the new name being unique; a duplicate name could return
 			// another bird's child.
-			flying = GameObject.Find(RuntimeServices.op_Addition(newBird.name, "/Armature_Fly/Bird_Flying"));
+			flying = GameObject.Find(newBird.name + "/Armature_Fly/Bird_Flying");
 			flying.renderer.receiveShadows = false;
 			UnityEngine.GameObject sitting;
-			sitting = GameObject.Find(RuntimeServices.op_Addition(newBird.name, "/Armature_Sit/Bird_Sitting"));
+			sitting = GameObject.Find(newBird.name + "/Armature_Sit/Bird_Sitting");
 			sitting.renderer.receiveShadows = false;
 		}
 	}

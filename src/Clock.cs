@@ -123,6 +123,6 @@ public class Clock : MonoBehaviour
 		minutesText = minutes.ToString();
 		string secondsText;
 		secondsText = seconds.ToString();
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(hoursText, ":"), minutesText), ":"), secondsText));
+		Debug.Log(hoursText + ":" + minutesText + ":" + secondsText);
 	}
 }

@@ -115,13 +115,7 @@ public class Credits : MonoBehaviour
 			if (currentLine < creditsLines.length - 1)
 			{
 				currentLine++;
-				object line;
-				line = creditsLines[currentLine];
-				if (!(line is string))
-				{
-					line = Boo.Lang.Runtime.RuntimeServices.Coerce(line, typeof(string));
-				}
-				creditsText = (string)line;
+				creditsText = (string)creditsLines[currentLine];
 				creditsStyle.alignment = (TextAnchor)creditsPositions[currentLine];
 				// Each new line fades in over two seconds; its hold time is counted only once
 				// alpha reaches exactly maxAlpha.

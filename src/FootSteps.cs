@@ -127,30 +127,15 @@ public class FootSteps : MonoBehaviour
             stepTime = Time.time;
             // Integer Range excludes the max, so any of the ten clips can be picked.
             curStep = UnityEngine.Random.Range(0, steps.length);
-            object o = steps[curStep];
-            if (!(o is AudioClip))
-            {
-                o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(AudioClip));
-            }
-            AudioClip step = (AudioClip) o;
+            AudioClip step = (AudioClip) steps[curStep];
             AudioSource.PlayClipAtPoint(step, avatar.transform.position, stepVolume);
         }
     }
 
     public virtual void getFrame (object aniName)
     {
-        object o1 = aniName;
-        if (!(aniName is string))
-        {
-            o1 = Boo.Lang.Runtime.RuntimeServices.Coerce (o1, typeof (string)) ;
-        }
-        float aniLength = ((Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o1)].length;
-        object o2 = aniName;
-        if (!(aniName is string))
-        {
-            o2 = Boo.Lang.Runtime.RuntimeServices.Coerce (o2, typeof (string)) ;
-        }
-        float currentTime = ((Animation) avatar.GetComponent(typeof(Animation))).animation[((string) o2)].time;
+        float aniLength = ((Animation) avatar.GetComponent(typeof(Animation))).animation[(string) aniName].length;
+        float currentTime = ((Animation) avatar.GetComponent(typeof(Animation))).animation[(string) aniName].time;
         // Removes whole loops so the frame is within one cycle; at 25 fps, 2.6 s into a 1.0 s clip
         // gives 0.6 * 25 = frame 15.
         float wraps = Mathf.Floor(currentTime / aniLength);

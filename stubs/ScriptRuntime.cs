@@ -8,21 +8,10 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value)) return value;
-			if (toType == typeof(string)) return Convert.ToString(value, CultureInfo.InvariantCulture);
-			return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-		}
-
 		public static float UnboxSingle(object value)
 		{
 			return Convert.ToSingle(value, CultureInfo.InvariantCulture);
 		}
-
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
-
-		public static string op_Addition(string lhs, int rhs) { return lhs + rhs.ToString(CultureInfo.InvariantCulture); }
 	}
 }
 
