@@ -69,7 +69,7 @@ public class BirdMotion : MonoBehaviour
 			transform.position = Vector3.Lerp(startSpot, target.position, fraction);
 			// Sine of fraction times pi is 0 at takeoff and landing and 1 at mid-flight, giving
 			// the arc its height profile.
-			waydone = Mathf.Sin(fraction * 3.1415927f);
+			waydone = Mathf.Sin(fraction * Mathf.PI);
 			float y;
 			y = Mathf.Lerp(startY, endY, fraction) + waydone * flightTop;
 			Vector3 position;

@@ -74,13 +74,11 @@ public class Credits : MonoBehaviour
 		creditsLines[3] = "by Jane Example & John Example";
 		creditsLines[4] = "Press ESC for credits and instructions.";
 		creditsPositions = new UnityScript.Lang.Array();
-		// These numbers are cast to TextAnchor; for example 1 is UpperCenter, 4 MiddleCenter and 7
-		// LowerCenter.
-		creditsPositions[0] = 1;
-		creditsPositions[1] = 1;
-		creditsPositions[2] = 4;
-		creditsPositions[3] = 7;
-		creditsPositions[4] = 7;
+		creditsPositions[0] = TextAnchor.UpperCenter;
+		creditsPositions[1] = TextAnchor.UpperCenter;
+		creditsPositions[2] = TextAnchor.MiddleCenter;
+		creditsPositions[3] = TextAnchor.LowerCenter;
+		creditsPositions[4] = TextAnchor.LowerCenter;
 		creditsY = new UnityScript.Lang.Array();
 		creditsY[0] = 0;
 		creditsY[1] = Screen.height * -0.4f;

@@ -69,7 +69,7 @@ public class Fade : MonoBehaviour
             {
                 // While quitting is disabled the overlay never goes past 0.8 alpha, so the scene
                 // stays faintly visible.
-                fadeVal = Mathf.Min(fadeVal, (float) 0.800000011920929f);
+                fadeVal = Mathf.Min(fadeVal, 0.8f);
             }
             // Reaching the avatar-based alpha stops any fade; a fade-out that started below it is
             // cut short here too.
