@@ -126,10 +126,8 @@ public class Fade : MonoBehaviour
     {
         GameObject credits;
         Credits3D credScript;
-        float fadeAlpha;
         Color fadeColor = GUI.color;
-        fadeAlpha = fadeVal;
-        fadeColor.a = fadeAlpha;
+        fadeColor.a = fadeVal;
         GUI.color = fadeColor;
         // GUI.color alpha set above controls how opaque this full-screen box is.
         GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, totStyle);
@@ -155,10 +153,8 @@ public class Fade : MonoBehaviour
     {
         GameObject credits;
         Credits3D credScript;
-        float fadeAlpha;
         Color fadeColor = GUI.color;
-        fadeAlpha = fadeVal;
-        fadeColor.a = fadeAlpha;
+        fadeColor.a = fadeVal;
         GUI.color = fadeColor;
         GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, totStyle);
         if (askToQuit)

@@ -121,10 +121,9 @@ public class GraveSpotting : MonoBehaviour
             {
                 currentSpot = UnityEngine.Random.Range(0, overlayTextures.Length);
                 overlayMaterial.mainTexture = overlayTextures[currentSpot];
-                float slidex = slideXmin;
                 Vector3 pos = myTransform.localPosition;
                 // Each picture starts at the left slide limit.
-                pos.x = slidex;
+                pos.x = slideXmin;
                 myTransform.localPosition = pos;
                 cameraOverlayScript.startDisplay();
                 myRenderer.enabled = true;

@@ -100,9 +100,8 @@ public class Instructions : MonoBehaviour
         }
         else
         {
-            float alpha = guiAlpha;
             Color gui = GUI.color;
-            gui.a = alpha;
+            gui.a = guiAlpha;
             GUI.color = gui;
             if (guiAlpha > 0)
             {
