@@ -64,7 +64,7 @@ public class Follow : MonoBehaviour
     public virtual void Update ()
     {
         float zPos = target.transform.position.z;
-        float diff = transform.position.z;
+        float cameraZ = transform.position.z;
         zoomTime = avatarAnimationScript.sitTime;
         sideMotion = Mathf.Abs(target.transform.position.x);
         // 0 at z = 0 and 1 at z = 30; Lerp clamps, so settings stay at the gate values beyond 30.
@@ -92,7 +92,7 @@ public class Follow : MonoBehaviour
             }
         }
         float targetZ = zPos + zDistance + zoomOut;
-        float zSmooth = Mathf.SmoothDamp(diff, targetZ, ref zVelocity, smoothTime);
+        float zSmooth = Mathf.SmoothDamp(cameraZ, targetZ, ref zVelocity, smoothTime);
         // Camera z never goes past 42 however far the avatar walks.
         float zPosition = Mathf.Min(42, zSmooth);
         Vector3 pos = transform.position;
